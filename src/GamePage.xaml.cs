@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using System.IO;
+using System.Globalization;
 
 namespace CricketStatClash{
     public partial class GamePage : PhoneApplicationPage{
@@ -157,21 +158,21 @@ namespace CricketStatClash{
 	  PlayerName1.Text = PLAYER_NAME;
           PlayerName2.Text = "";
           // Stats sit at fixed lines: 0 matches, 6 runs, 10 average, 14 strike rate, 24 catches.
-          // Each must parse as a double.
+          // Each must parse as a double written with a decimal point, whatever the phone's culture.
           Matches1.Content = "Matches: " + lines[0];
-	  PLAYER_MATCHES=Double.Parse(lines[0]);
+	  PLAYER_MATCHES=Double.Parse(lines[0], CultureInfo.InvariantCulture);
 	  Matches2.Content = "";
 	  Runs1.Content = "Runs: " + lines[6];
-	  PLAYER_RUNS=Double.Parse(lines[6]);
+	  PLAYER_RUNS=Double.Parse(lines[6], CultureInfo.InvariantCulture);
           Runs2.Content = "";
 	  Average1.Content = "Average: " + lines[10];
-	  PLAYER_AVERAGE=Double.Parse(lines[10]);
+	  PLAYER_AVERAGE=Double.Parse(lines[10], CultureInfo.InvariantCulture);
           Average2.Content = "";
 	  StrikeRate1.Content = "StrikeRate: " + lines[14];
-	  PLAYER_STRIKERATE=Double.Parse(lines[14]);
+	  PLAYER_STRIKERATE=Double.Parse(lines[14], CultureInfo.InvariantCulture);
           StrikeRate2.Content = "";
 	  Catches1.Content = "Catches: " + lines[24];
-	  PLAYER_CATCHES=Double.Parse(lines[24]);
+	  PLAYER_CATCHES=Double.Parse(lines[24], CultureInfo.InvariantCulture);
           Catches2.Content = "";
 	  // Matches is preselected so some stat is always highlighted. The user can pick another
 	  // before tapping again.
@@ -180,7 +181,7 @@ namespace CricketStatClash{
         else{
           PlayerName2.Text = PLAYER_NAME;
 	  Matches2.Content = "Matches: " + lines[0];
-	  PLAYER_PHONE_MATCHES=Double.Parse(lines[0]);
+	  PLAYER_PHONE_MATCHES=Double.Parse(lines[0], CultureInfo.InvariantCulture);
 	  // The user's selected stat decides the round, and the phone's list mirrors that selection.
 	  // Equal values score for neither side.
 	  if(Matches1.IsSelected){
@@ -191,7 +192,7 @@ namespace CricketStatClash{
 	          PLAYER_PHONE_SCORE++;
 	  }
           Runs2.Content = "Runs: " + lines[6];
-	  PLAYER_PHONE_RUNS=Double.Parse(lines[6]);
+	  PLAYER_PHONE_RUNS=Double.Parse(lines[6], CultureInfo.InvariantCulture);
 	  if(Runs1.IsSelected){
 	      Runs2.IsSelected = true;
 	      if(PLAYER_RUNS > PLAYER_PHONE_RUNS)
@@ -200,7 +201,7 @@ namespace CricketStatClash{
 	          PLAYER_PHONE_SCORE++;
 	  }
           Average2.Content = "Average: " + lines[10];
-	  PLAYER_PHONE_AVERAGE=Double.Parse(lines[10]);
+	  PLAYER_PHONE_AVERAGE=Double.Parse(lines[10], CultureInfo.InvariantCulture);
 	  if(Average1.IsSelected){
 	      Average2.IsSelected = true;
 	      if(PLAYER_AVERAGE > PLAYER_PHONE_AVERAGE)
@@ -209,7 +210,7 @@ namespace CricketStatClash{
 	          PLAYER_PHONE_SCORE++;
 	  }
           StrikeRate2.Content = "StrikeRate: " + lines[14];
-	  PLAYER_PHONE_STRIKERATE=Double.Parse(lines[14]);
+	  PLAYER_PHONE_STRIKERATE=Double.Parse(lines[14], CultureInfo.InvariantCulture);
 	  if(StrikeRate1.IsSelected){
 	      StrikeRate2.IsSelected = true;
 	      if(PLAYER_STRIKERATE > PLAYER_PHONE_STRIKERATE)
@@ -218,7 +219,7 @@ namespace CricketStatClash{
 	          PLAYER_PHONE_SCORE++;
 	  }
           Catches2.Content = "Catches: " + lines[24];
-	  PLAYER_PHONE_CATCHES=Double.Parse(lines[24]);
+	  PLAYER_PHONE_CATCHES=Double.Parse(lines[24], CultureInfo.InvariantCulture);
 	  if(Catches1.IsSelected){
 	      Catches2.IsSelected = true;
 	      if(PLAYER_CATCHES > PLAYER_PHONE_CATCHES)

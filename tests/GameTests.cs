@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -60,7 +61,7 @@ public class GameTests
         Assert.Equal(Labelled(Figures(phone)), Shown(app, "2"));
         Assert.Equal(Stats.Select(s => s == stat), Stats.Select(s => Item(app, s + "2").IsSelected));
         var i = Array.IndexOf(Stats, stat);
-        return Math.Sign(double.Parse(Figures(you)[i]).CompareTo(double.Parse(Figures(phone)[i])));
+        return Math.Sign(double.Parse(Figures(you)[i], CultureInfo.InvariantCulture).CompareTo(double.Parse(Figures(phone)[i], CultureInfo.InvariantCulture)));
     }
 
     static string Score(int you, int phone) => "You: " + you + " Phone: " + phone;
@@ -74,6 +75,19 @@ public class GameTests
         var app = StartGame();
         var won = Reveal(app, Deal(app), "Runs");
         Assert.Equal(Score(won > 0 ? 1 : 0, won < 0 ? 1 : 0), Title(app));
+    }
+
+    // The files' figures use a decimal point, also on a phone whose regional settings use a comma.
+    [Fact]
+    public void FiguresReadTheSameWhereTheDecimalSeparatorIsAComma()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = " ";
+        CultureInfo.CurrentCulture = comma;
+        try { NextAgainRevealsThePhonesCardAndTheHigherFigureScores(); }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]
