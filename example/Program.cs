@@ -1,6 +1,6 @@
 // The phone's part: starts the app as a phone does and prints each page. Each line of standard
 // input taps the button that shows that text, picks the list item of that x:Name, or, when it
-// begins with "/", opens that page as a deep link would.
+// begins with "/", opens that page as a deep link would; "Back" presses the phone's back key.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,7 +20,7 @@ try
     {
         var page = (FrameworkElement)frame.Content;
         var done = line.StartsWith("/") ? frame.Navigate(new Uri(line, UriKind.Relative))
-            : Finger.Tap(page, line) || Finger.Pick(page, line);
+            : line == "Back" ? frame.GoBack() : Finger.Tap(page, line) || Finger.Pick(page, line);
         if (!done) Console.WriteLine("Nothing here is named " + line);
     }
 }

@@ -115,7 +115,7 @@ namespace CricketStatClash{
 		   current.Result="You lost!";
 	       else
 		   current.Result="Draw!";
-	       // MainPage reads Result in its constructor, so Result must be set before this
+	       // MainPage reads Result when it is navigated to, so Result must be set before this
 	       // navigation.
 	       NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
 	    

@@ -1,6 +1,7 @@
 // Stand-in for the Windows Phone runtime's frame, pages, navigation and application service,
 // and for the finger that taps the screen. Nothing is drawn.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -24,12 +25,15 @@ namespace Microsoft.Phone.Controls
     public class PhoneApplicationPage : FrameworkElement
     {
         public NavigationService NavigationService { get; internal set; }
+        // Runs each time the frame shows the page: when it is opened and when the back key brings it back.
+        protected internal virtual void OnNavigatedTo(NavigationEventArgs e) { }
     }
 
     public class PhoneApplicationFrame : ContentControl
     {
         public event EventHandler<NavigationEventArgs> Navigated;
         public event EventHandler<NavigationFailedEventArgs> NavigationFailed;
+        readonly Stack<PhoneApplicationPage> backStack = new Stack<PhoneApplicationPage>();
 
         // Opens "/Page.xaml" of the app's assembly as a new instance of the class its x:Class
         // names; a URI with no such view fails and the current page stays.
@@ -44,9 +48,25 @@ namespace Microsoft.Phone.Controls
             }
             var page = (PhoneApplicationPage)Activator.CreateInstance(assembly.GetType(view.Attribute(Xaml.X + "Class").Value, true));
             page.NavigationService = new NavigationService(this);
-            Content = page;
-            Navigated?.Invoke(this, new NavigationEventArgs());
+            if (Content is PhoneApplicationPage current) backStack.Push(current);
+            Show(page);
             return true;
+        }
+
+        // The phone's back key: the page before comes back as it was left; false where there is none.
+        internal bool GoBack()
+        {
+            if (backStack.Count == 0) return false;
+            Show(backStack.Pop());
+            return true;
+        }
+
+        void Show(PhoneApplicationPage page)
+        {
+            Content = page;
+            var e = new NavigationEventArgs();
+            Navigated?.Invoke(this, e);
+            page.OnNavigatedTo(e);
         }
     }
 }

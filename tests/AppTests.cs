@@ -82,5 +82,10 @@ public class AppTests
         Assert.Equal("Draw!", Text(app, "ApplicationTitle"));
         Assert.True(Finger.Tap(Page(app), "Menu"));
         Assert.IsType<MainPage>(app.RootFrame.Content);
+
+        // A game ends meanwhile; the back key brings the end page back with its outcome.
+        app.Result = "You won!";
+        Assert.True(app.RootFrame.GoBack());
+        Assert.Equal("You won!", Text(app, "ApplicationTitle"));
     }
 }

@@ -123,6 +123,11 @@ public class GameTests
         Assert.IsType<MainPage>(app.RootFrame.Content);
         Assert.Equal(result, Text(app, "ApplicationTitle"));
 
+        // The back key brings back the ended game, then the first MainPage: it shows the result too.
+        Assert.True(app.RootFrame.GoBack() && app.RootFrame.GoBack());
+        Assert.IsType<MainPage>(app.RootFrame.Content);
+        Assert.Equal(result, Text(app, "ApplicationTitle"));
+
         // Starting again gives a fresh game: its first round scores from zero.
         Finger.Tap(Page(app), "Start");
         var first = Reveal(app, Deal(app), "Average");
