@@ -123,19 +123,16 @@ namespace CricketStatClash{
 	    else if(TURN_PHONE%2==1){
 	       next_turn();
                
-               var imagePlayer1 = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(CURRENT_PLAYER + ".jpg", UriKind.Relative));
-	       Player1.Source = imagePlayer1;
+               Player1.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(CURRENT_PLAYER + ".jpg", UriKind.Relative));
 	    
 	       // The phone's card stays hidden until the following even turn.
-	       var imagePlayer2 = new System.Windows.Media.Imaging.BitmapImage(new System.Uri("unknown.png", UriKind.Relative));
-               Player2.Source = imagePlayer2;
+	       Player2.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("unknown.png", UriKind.Relative));
                readstat(0);
 	       
 	
             }
             else{
-               var imagePlayer2 = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(CURRENT_PLAYER_PHONE + ".jpg", UriKind.Relative));
-               Player2.Source = imagePlayer2;
+               Player2.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(CURRENT_PLAYER_PHONE + ".jpg", UriKind.Relative));
                readstat(1);
             }
 	}
